@@ -79,7 +79,6 @@ public class FloatMenuOption(string label, Action action, ThingDef shownItemForI
 {
     public string Label = label;
     public Action action = action;
-    public ThingDef shownItemForIcon = shownItemForIcon;
 }
 
 public class Gizmo;
