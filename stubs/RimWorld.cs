@@ -21,9 +21,5 @@ public static class Messages
 {
     public static List<(string, MessageTypeDef)> received = [];
 
-    public static void Message(string text, MessageTypeDef type)
-    {
-        received.Add((text, type));
-        Console.WriteLine(text);
-    }
+    public static void Message(string text, MessageTypeDef type) => received.Add((text, type));
 }

@@ -10,7 +10,7 @@ namespace Verse;
 
 public class StaticConstructorOnStartupAttribute : Attribute;
 
-public readonly struct TaggedString(string rawText)
+public struct TaggedString(string rawText)
 {
     public string RawText => rawText;
     public override string ToString() => rawText;
@@ -25,7 +25,6 @@ public class Def
 
 public class ThingDef : Def
 {
-    // A building's stuffCategories take the stuff whose stuffProps name one of them.
     public List<string> stuffCategories = [], stuffProps;
     public bool IsStuff => stuffProps != null;
     public bool MadeFromStuff => stuffCategories.Count > 0;
@@ -101,7 +100,7 @@ public static class DebugSettings
 
 public static class ModLoader
 {
-    static readonly Dictionary<string, string> keyed = [];
+    static Dictionary<string, string> keyed = [];
 
     public static string Translate(this string key, params object[] args) =>
         keyed.TryGetValue(key, out string text) ? string.Format(text, args) : key;
@@ -111,8 +110,7 @@ public static class ModLoader
         foreach (string file in Directory.GetFiles(folder + "/Languages/English/Keyed", "*.xml"))
             foreach (XElement entry in XDocument.Load(file).Root.Elements())
                 keyed[entry.Name.LocalName] = entry.Value;
-        List<Assembly> assemblies = [.. Directory.GetFiles(folder + "/Assemblies", "*.dll").Select(Assembly.LoadFrom)];
-        foreach (Type type in assemblies.SelectMany(a => a.GetTypes()))
+        foreach (Type type in Directory.GetFiles(folder + "/Assemblies", "*.dll").Select(Assembly.LoadFrom).SelectMany(a => a.GetTypes()))
             if (type.IsDefined(typeof(StaticConstructorOnStartupAttribute)))
                 RuntimeHelpers.RunClassConstructor(type.TypeHandle);
     }
