@@ -26,5 +26,5 @@ public static class Designator_ReplaceStuff
         stuff != thing.Stuff && stuff.stuffProps.Intersect(thing.def.stuffCategories).Any();
 
     public static void DoReplace(Thing thing, ThingDef stuff) => thing.Map.listerThings.Add(
-        new ReplaceFrame { def = thing.def, Stuff = stuff, Map = thing.Map, Faction = thing.Faction, oldThing = thing });
+        new ReplaceFrame { Stuff = stuff, oldThing = thing });
 }

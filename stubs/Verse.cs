@@ -39,8 +39,7 @@ public class Thing
 
 public class Building : Thing
 {
-    public List<Gizmo> gizmos = [];
-    public virtual IEnumerable<Gizmo> GetGizmos() => gizmos;
+    public virtual IEnumerable<Gizmo> GetGizmos() => [];
 }
 
 public class Map
