@@ -68,15 +68,14 @@ internal static class Patch_Building_GetGizmos
 
         if (!__instance.def.HasReplaceFrame()) yield break;
 
-        ThingDef buildDef = __instance.def;
         // Buildings not made from stuff fall back to their own def label.
         string stuffLabel = __instance.def.MadeFromStuff ? __instance.Stuff.LabelCap : __instance.def.LabelCap;
 
         yield return new Command_Action
         {
             defaultLabel = "GBSG_ReplaceStuffGizmoLabel".Translate(stuffLabel),
-            defaultDesc = "GBSG_ReplaceStuffGizmoDesc".Translate(stuffLabel, buildDef.LabelCap.RawText),
-            icon = Widgets.GetIconFor(buildDef),
+            defaultDesc = "GBSG_ReplaceStuffGizmoDesc".Translate(stuffLabel, __instance.def.LabelCap.RawText),
+            icon = Widgets.GetIconFor(__instance.def),
             action = () => ShowMenu(__instance)
         };
     }
